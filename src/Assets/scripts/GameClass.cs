@@ -99,6 +99,8 @@ public class GameClass : MonoBehaviour {
 	
 	public void fadeInNewElement(int objInd, int socketInd)
 	{
+		// another socket may have taken an object since objInd was picked
+		objInd = Math.Min(objInd, hiddenObjArray.Count - 1);
 		if(objInd >= 0)
 		{
 			GameObject currObj = hiddenObjArray[objInd] as GameObject;
