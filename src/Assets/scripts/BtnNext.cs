@@ -28,8 +28,7 @@ public class BtnNext : MonoBehaviour {
 		
 		if(Levels.musicEnabled){
 			AudioSource lvlWonSnd = GameObject.Find("LvlWonSnd").GetComponent<AudioSource>();
-			AudioSource lvlWonSndGet = lvlWonSnd.GetComponent<AudioSource>();
-			lvlWonSndGet.Play();
+			lvlWonSnd.Play();
 		}
 		
 	}

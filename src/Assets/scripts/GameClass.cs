@@ -84,8 +84,7 @@ public class GameClass : MonoBehaviour {
 	{
 		if(Levels.musicEnabled){
 			AudioSource findSnd = GameObject.Find("FindSnd").GetComponent<AudioSource>();
-			AudioSource findSnd2 = findSnd.GetComponent<AudioSource>();
-			findSnd2.Play();
+			findSnd.Play();
 		}
 		
 		int nextObjInd;
@@ -148,8 +147,7 @@ public class GameClass : MonoBehaviour {
 			{
 				if(Levels.musicEnabled){
 				AudioSource findSnd = GameObject.Find("FindSnd").GetComponent<AudioSource>(); 
-				AudioSource sndPlay = findSnd.GetComponent<AudioSource>();
-				sndPlay.Play();
+				findSnd.Play();
 				}
 				Levels.hintsUsed++;
 				
