@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// A test a job of ../shared/JOBS.md; they share the engine's state, so stay in one class.
+// A test for each job of the game; they share the engine's state, so stay in one class.
 public class GameTests {
 
 	// each test starts on the menu, the music on
